@@ -2,8 +2,6 @@ using Opc.Ua;
 using OpcLabs.EasyOpc.UA.Sdk.PubSub.Json;
 
 namespace UAPubSubFormatter
-// Module: UAPubSubFormatter.FormattingParameters.cs
-
 {
     /// <summary>
     /// Value object for the JSON formatting options. Its properties are mutable and feed the hash,

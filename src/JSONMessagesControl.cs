@@ -11,8 +11,6 @@ using OpcLabs.BaseLib.Forms.Common;
 using WebBrowser = System.Windows.Forms.WebBrowser;
 
 namespace UAPubSubFormatter
-// Module: UAPubSubFormatter.JsonMessagesControl.cs
-
 {
     public partial class JsonMessagesControl : UserControl
     {
