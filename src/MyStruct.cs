@@ -13,8 +13,7 @@ namespace UAPubSubFormatter
 
         public object Clone()
         {
-            var clone = new MyStruct {X = X, Y = Y};
-            return clone;
+            return new MyStruct {X = X, Y = Y};
         }
 
         /// <summary>
